@@ -10,7 +10,7 @@ public class AdsControlTests
     // Runs the built program as a user does: one process a run, commands typed on its input.
     static string Run(string input, string size = "")
     {
-        var p = Process.Start(new ProcessStartInfo("dotnet", "AdsControl.dll " + size)
+        using var p = Process.Start(new ProcessStartInfo("dotnet", "AdsControl.dll " + size)
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,
