@@ -153,7 +153,8 @@ public class AdsControl : MonoBehaviour
                 }
             if (GUI.Button(new Rect(593, 791, 269, 261), "", shareus))
             {
-                PlayerPrefs.SetInt("userrated", 1);
+                usershared = true;
+                PlayerPrefs.SetInt("usershared", 1);
                         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.arcadegame");
             }
             if (GUI.Button(new Rect(134, 791, 269, 261), "", healthstyle))

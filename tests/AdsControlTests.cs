@@ -58,7 +58,7 @@ public class AdsControlTests
 
     [Fact]
     public void RateAndShare() =>
-        Assert.Equal(2, Count(Run(Offer + "click 850 450\nclick 350 450\n"), "clicked\npref userrated = 1\n" + Store));
+        Assert.Matches("clicked\npref userrated = 1\n" + Store + "(?s).*clicked\npref usershared = 1\n" + Store, Run(Offer + "click 850 450\nclick 350 450\n"));
 
     [Fact]
     public void HealthButton()
